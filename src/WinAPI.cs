@@ -64,14 +64,14 @@ namespace LilyLaunch
                 {
                     if (!wow64FsRedirectionStatus)
                     {
-                        wow64FsRedirectionStatus = Wow64DisableWow64FsRedirection(ref wow64Value);
+                        wow64FsRedirectionStatus = Wow64RevertWow64FsRedirection(wow64Value);
                     }
                 }
                 else if (wow64FsRedirectionStatus)
                 {
                     // The flag changes only when the call succeeds, so a failed call leaves the
                     // state as it was.
-                    if (Wow64RevertWow64FsRedirection(wow64Value))
+                    if (Wow64DisableWow64FsRedirection(ref wow64Value))
                     {
                         wow64FsRedirectionStatus = false;
                     }
