@@ -9,6 +9,7 @@
 
 int main(int argc, char **argv)
 {
+    setvbuf(stderr, NULL, _IOLBF, BUFSIZ);
     fprintf(stderr, "LilyMain");
     for (int i = 1; i < argc; i++)
         fprintf(stderr, " %s", argv[i]);
