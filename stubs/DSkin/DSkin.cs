@@ -27,10 +27,6 @@ namespace DSkin.Forms
         public DSkinForm()
         {
             FormBorderStyle = FormBorderStyle.None;
-            CaptionFont = Font;
-            CaptionColor = ForeColor;
-            BorderColor = Color.Gray;
-            CaptionHeight = 24;
         }
 
         public bool ActiveFocus { get; set; }
