@@ -61,6 +61,7 @@ namespace LilyLaunch
 
         private void timer1_Tick(object sender, EventArgs e)
         {
+            timer1.Enabled = false;
             // Drops TopMost first so the message box is not hidden behind the always-on-top
             // splash.
             this.TopMost = false;
