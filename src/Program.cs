@@ -69,7 +69,7 @@ namespace LilyLaunch
             if (instance == null)
             {
                 WinAPI.SetEnableWow64FSRedirection(false);
-                if (File.Exists(Environment.CurrentDirectory + "\\" + "setting.json"))
+                if (File.Exists(Environment.CurrentDirectory + "\\setting.json"))
                 {
                     try
                     {
@@ -77,7 +77,7 @@ namespace LilyLaunch
                         // null dereference, is caught and falls back to showing the splash.
                         if (JsonConvert
                             .DeserializeObject<SettingJson>(
-                                File.ReadAllText(Environment.CurrentDirectory + "\\" + "setting.json"))
+                                File.ReadAllText(Environment.CurrentDirectory + "\\setting.json"))
                             .general.HideLoadDataView)
                         {
                             // With HideLoadDataView set, the main program starts directly with no
