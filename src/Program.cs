@@ -24,9 +24,8 @@ namespace LilyLaunch
 
         private static void HandleRunningInstance(Process instance)
         {
-            // A command of 1 is SW_SHOWNORMAL. When the process has no main window, the handle is
-            // zero.
-            WinAPI.ShowWindowAsync(instance.MainWindowHandle, 1); //显示，可以注释掉
+            // When the process has no main window, the handle is zero.
+            WinAPI.ShowWindowAsync(instance.MainWindowHandle, (int)WinAPI.ShowCommands.SW_SHOWNORMAL); //显示，可以注释掉
             WinAPI.SetForegroundWindow(instance.MainWindowHandle); //放到前端
         }
 
